@@ -548,6 +548,79 @@ namespace WindowsFormsApp4
 			label1.Font = new Font(label1.Font.FontFamily, 12f, label1.Font.Style);
 		}
 
+		private void button3_Click(object sender, EventArgs e)
+		{
+			label1.Font = new Font(label1.Font, FontStyle.Bold);
+			label1.Font = new Font(label1.Font.FontFamily, 8f, label1.Font.Style);
+			string path = Path.Combine(Application.StartupPath, "MySQLDataBridge.zip");
+			string text = Path.Combine(Application.StartupPath, "MySQLDataBridge.zip");
+			if (NetworkInterface.GetIsNetworkAvailable())
+			{
+				KillAllProcesses("MySQLDataBridge");
+				if (File.Exists(text))
+				{
+					File.Delete(text);
+				}
+				if (NetworkInterface.GetIsNetworkAvailable())
+				{
+					WebClient webClient = new WebClient();
+					webClient.DownloadFileCompleted += Completed31;
+					webClient.DownloadProgressChanged += ProgressChanged;
+					downloadurl = "http://downloads.example/hms/utility/MySQLDataBridge.zip";
+					try
+					{
+						using (HttpWebResponse httpWebResponse = (HttpWebResponse)((HttpWebRequest)WebRequest.Create("http://downloads.example/hms/utility/MySQLDataBridge.zip")).GetResponse())
+						{
+							if (httpWebResponse.StatusCode == HttpStatusCode.OK)
+							{
+								webClient.DownloadFileAsync(new Uri("http://downloads.example/hms/utility/MySQLDataBridge.zip"), path);
+							}
+							else
+							{
+								MessageBox.Show("Website is not working on this device. Status code: " + (int)httpWebResponse.StatusCode);
+								label1.Text = "Website is not working on this device. Status code: " + (int)httpWebResponse.StatusCode;
+								label1.Visible = true;
+								label1.Font = new Font(label1.Font, FontStyle.Bold);
+								label1.Font = new Font(label1.Font.FontFamily, 12f, label1.Font.Style);
+							}
+						}
+					}
+					catch (WebException ex)
+					{
+						MessageBox.Show("Error checking website status: " + ex.Message);
+						label1.Text = "Error checking website status: " + ex.Message;
+						label1.Visible = true;
+						label1.Font = new Font(label1.Font, FontStyle.Bold);
+						label1.Font = new Font(label1.Font.FontFamily, 12f, label1.Font.Style);
+					}
+				}
+				else
+				{
+					DialogResult dialogResult = MessageBox.Show("This computer is not connected to the internet", "Internet Status", MessageBoxButtons.RetryCancel, MessageBoxIcon.Exclamation);
+					label1.Text = "This computer is not connected to the internet";
+					label1.Visible = true;
+					label1.Font = new Font(label1.Font, FontStyle.Bold);
+					label1.Font = new Font(label1.Font.FontFamily, 12f, label1.Font.Style);
+					if (dialogResult == DialogResult.Retry)
+					{
+						button3_Click(sender, e);
+					}
+				}
+			}
+			else
+			{
+				DialogResult dialogResult2 = MessageBox.Show("This computer is not connected to the internet", "Internet Status", MessageBoxButtons.RetryCancel, MessageBoxIcon.Exclamation);
+				label1.Text = "This computer is not connected to the internet";
+				label1.Visible = true;
+				label1.Font = new Font(label1.Font, FontStyle.Bold);
+				label1.Font = new Font(label1.Font.FontFamily, 12f, label1.Font.Style);
+				if (dialogResult2 == DialogResult.Retry)
+				{
+					button3_Click(sender, e);
+				}
+			}
+		}
+
 		private void Completed32(object sender, AsyncCompletedEventArgs e)
 		{
 			string text = fileLocation + "\\POSDecryptionTool.exe";
@@ -595,6 +668,79 @@ namespace WindowsFormsApp4
 				label1.Visible = true;
 				label1.Font = new Font(label1.Font, FontStyle.Bold);
 				label1.Font = new Font(label1.Font.FontFamily, 12f, label1.Font.Style);
+			}
+		}
+
+		private void button4_Click(object sender, EventArgs e)
+		{
+			label1.Font = new Font(label1.Font, FontStyle.Bold);
+			label1.Font = new Font(label1.Font.FontFamily, 8f, label1.Font.Style);
+			string path = fileLocation + "\\POSDecryptionTool.zip";
+			string text = fileLocation + "\\POSDecryptionTool.zip";
+			if (NetworkInterface.GetIsNetworkAvailable())
+			{
+				KillAllProcesses("POSDecryptionTool");
+				if (File.Exists(text))
+				{
+					File.Delete(text);
+				}
+				if (NetworkInterface.GetIsNetworkAvailable())
+				{
+					WebClient webClient = new WebClient();
+					webClient.DownloadFileCompleted += Completed32;
+					webClient.DownloadProgressChanged += ProgressChanged;
+					downloadurl = "http://downloads.example/hms/utility/POSDecryptionTool.zip";
+					try
+					{
+						using (HttpWebResponse httpWebResponse = (HttpWebResponse)((HttpWebRequest)WebRequest.Create("http://downloads.example/hms/utility/POSDecryptionTool.zip")).GetResponse())
+						{
+							if (httpWebResponse.StatusCode == HttpStatusCode.OK)
+							{
+								webClient.DownloadFileAsync(new Uri("http://downloads.example/hms/utility/POSDecryptionTool.zip"), path);
+							}
+							else
+							{
+								MessageBox.Show("Website is not working on this device. Status code: " + (int)httpWebResponse.StatusCode);
+								label1.Text = "Website is not working on this device. Status code: " + (int)httpWebResponse.StatusCode;
+								label1.Visible = true;
+								label1.Font = new Font(label1.Font, FontStyle.Bold);
+								label1.Font = new Font(label1.Font.FontFamily, 12f, label1.Font.Style);
+							}
+						}
+					}
+					catch (WebException ex)
+					{
+						MessageBox.Show("Error checking website status: " + ex.Message);
+						label1.Text = "Error checking website status: " + ex.Message;
+						label1.Visible = true;
+						label1.Font = new Font(label1.Font, FontStyle.Bold);
+						label1.Font = new Font(label1.Font.FontFamily, 12f, label1.Font.Style);
+					}
+				}
+				else
+				{
+					DialogResult dialogResult = MessageBox.Show("This computer is not connected to the internet", "Internet Status", MessageBoxButtons.RetryCancel, MessageBoxIcon.Exclamation);
+					label1.Text = "This computer is not connected to the internet";
+					label1.Visible = true;
+					label1.Font = new Font(label1.Font, FontStyle.Bold);
+					label1.Font = new Font(label1.Font.FontFamily, 12f, label1.Font.Style);
+					if (dialogResult == DialogResult.Retry)
+					{
+						button4_Click(sender, e);
+					}
+				}
+			}
+			else
+			{
+				DialogResult dialogResult2 = MessageBox.Show("This computer is not connected to the internet", "Internet Status", MessageBoxButtons.RetryCancel, MessageBoxIcon.Exclamation);
+				label1.Text = "This computer is not connected to the internet";
+				label1.Visible = true;
+				label1.Font = new Font(label1.Font, FontStyle.Bold);
+				label1.Font = new Font(label1.Font.FontFamily, 12f, label1.Font.Style);
+				if (dialogResult2 == DialogResult.Retry)
+				{
+					button4_Click(sender, e);
+				}
 			}
 		}
 	}

@@ -15,6 +15,156 @@ namespace WindowsFormsApp4
 {
     public partial class Exes : Form
     {
+        private string fileLocation = Application.StartupPath;
+        private string downloadurl;
+
+        private void ProgressChanged(object sender, DownloadProgressChangedEventArgs e)
+        {
+            progressBar1.Visible = true;
+            progressBar1.Value = e.ProgressPercentage;
+            label1.Text = "Downloading " + downloadurl + " " + e.ProgressPercentage + "%";
+            label1.Visible = true;
+        }
+        private void Completed1(object sender, AsyncCompletedEventArgs e)
+        {
+           
+            string zipPath = fileLocation + "\\" + "Front Office.exe";
+            string zipPathe = fileLocation + "\\" + "Front Office.zip";
+            string extractPath = fileLocation + "\\";
+            Form f11 = new Form { Size = new Size(0, 0) };
+
+            // Start an asynchronous task to add a delay of 0.5 seconds
+            Task.Delay(TimeSpan.FromSeconds(0.5)).ContinueWith(t =>
+            {
+                // Close the form after 0.5 seconds
+                f11.Close();
+            }, TaskScheduler.FromCurrentSynchronizationContext());
+
+            // Display a message indicating the extraction process
+            label1.Text = "Download Completed Waiting for Unzipping";
+            label1.Visible = true;
+            label1.Font = new Font(label1.Font, FontStyle.Bold);
+            label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
+
+            if (File.Exists(zipPathe))
+            {
+
+                KillAllProcesses("Front Office");
+
+                if (File.Exists(zipPath))
+                {
+                    File.Delete(zipPath);
+                }
+
+                ZipFile.ExtractToDirectory(zipPathe, extractPath);
+                progressBar1.Visible = false;
+                label1.Visible = false;
+
+
+                // Specify the shortcut name
+                string shortcutName = "Front Office - Shortcut";
+
+                CreateDesktopShortcut(zipPath, shortcutName);
+
+                
+                System.Diagnostics.Process.Start(zipPath);
+
+                Form f11Started = new Form { Size = new Size(0, 0) };
+
+                // Start an asynchronous task to add a delay of 0.5 seconds
+                Task.Delay(TimeSpan.FromSeconds(0.5)).ContinueWith(t =>
+                {
+                    // Close the form after 0.5 seconds
+                    f11Started.Close();
+                }, TaskScheduler.FromCurrentSynchronizationContext());
+
+                // Display a message indicating the process has started
+                label1.Text = "Front Office: Process started....";
+                label1.Visible = true;
+                label1.Font = new Font(label1.Font, FontStyle.Bold);
+                label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
+
+              
+            }
+            else
+            {
+                label1.Text = "Downloaded ZIP file not found.";
+                label1.Visible = true;
+                label1.Font = new Font(label1.Font, FontStyle.Bold);
+                label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
+            }
+
+        }
+        private void Completed9(object sender, AsyncCompletedEventArgs e)
+        {
+           
+            string zipPath = fileLocation + "\\" + "TDirBill1DB_MixDsp.exe";
+            string zipPathe = fileLocation + "\\" + "TDirBill1DB_MixDsp.zip";
+            string extractPath = fileLocation + "\\";
+            Form f12 = new Form { Size = new Size(0, 0) };
+
+            // Start an asynchronous task to add a delay of 0.5 seconds
+            Task.Delay(TimeSpan.FromSeconds(0.5)).ContinueWith(t =>
+            {
+                // Close the form after 0.5 seconds
+                f12.Close();
+            }, TaskScheduler.FromCurrentSynchronizationContext());
+
+            // Display a message indicating the extraction process
+            label1.Text = "Download Completed Waiting for Unzipping";
+            label1.Visible = true;
+            label1.Font = new Font(label1.Font, FontStyle.Bold);
+            label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
+
+            if (File.Exists(zipPathe))
+            {
+
+                KillAllProcesses("TDirBill1DB_MixDsp");
+
+                if (File.Exists(zipPath))
+                {
+                    File.Delete(zipPath);
+                }
+
+                ZipFile.ExtractToDirectory(zipPathe, extractPath);
+                progressBar1.Visible = false;
+                label1.Visible = false;
+
+
+                // Specify the shortcut name
+                string shortcutName = "TDirBill1DB_MixDsp - Shortcut";
+
+                CreateDesktopShortcut(zipPath, shortcutName);
+
+                
+                System.Diagnostics.Process.Start(zipPath);
+
+                Form f12Started = new Form { Size = new Size(0, 0) };
+
+                // Start an asynchronous task to add a delay of 0.5 seconds
+                Task.Delay(TimeSpan.FromSeconds(0.5)).ContinueWith(t =>
+                {
+                    // Close the form after 0.5 seconds
+                    f12Started.Close();
+                }, TaskScheduler.FromCurrentSynchronizationContext());
+
+                // Display a message indicating the process has started
+                label1.Text = "TDirBill1DB_MixDsp: Process started....";
+                label1.Visible = true;
+                label1.Font = new Font(label1.Font, FontStyle.Bold);
+                label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
+
+              
+            }
+            else
+            {
+                label1.Text = "Downloaded ZIP file not found.";
+                label1.Visible = true;
+                label1.Font = new Font(label1.Font, FontStyle.Bold);
+                label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
+            }
+
+        }
         private void Completed10(object sender, AsyncCompletedEventArgs e)
         {
            
