@@ -960,13 +960,14 @@ namespace WindowsFormsApp4
 
         private void Exes_FormClosing(object sender, FormClosingEventArgs e)
         {
-            foreach (Form item in Application.OpenForms)
+            foreach (Form item in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (item != this)
                 {
                     item.Close();
                 }
             }
+            FormClosing -= Exes_FormClosing;
             Application.Exit();
         }
 
