@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Concurrent;
-using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -14,15 +13,15 @@ using Xunit;
 
 namespace Tests
 {
-    // Runs an Exes form as Program.Main does and drives it through its controls. All forms run on
-    // one thread in turn, since Mono's Windows Forms context posts to the thread it first met.
-    // MessageBoxes that the form shows are closed; exceptions from its handlers are kept.
+    // Starts the program through Program.Main and drives its Exes form through its controls. The
+    // windows run on one thread in turn, since Mono's Windows Forms context posts to the thread it
+    // first met. MessageBoxes that the form shows are closed, and all that label1 says is kept.
     sealed class ExesWindow : IDisposable
     {
         static readonly BlockingCollection<Action> UiThread = StartUiThread();
         public readonly string Folder = Packages.NewFolder();
-        public readonly List<Exception> Errors = new List<Exception>();
         public readonly ManualResetEventSlim Exited = new ManualResetEventSlim();
+        public readonly ConcurrentQueue<string> Said = new ConcurrentQueue<string>();
         Exes form;
 
         public ExesWindow()
@@ -30,23 +29,24 @@ namespace Tests
             ManualResetEventSlim shown = new ManualResetEventSlim();
             UiThread.Add(() =>
             {
-                ThreadExceptionEventHandler keep = (s, e) => Errors.Add(e.Exception);
-                Application.ThreadException += keep;
-                form = new Exes();
-                form.Shown += (s, e) => shown.Set();
                 using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
                 {
                     timer.Tick += (s, e) =>
                     {
-                        foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Modal).ToList())
+                        if (form == null)
+                        {
+                            form = Application.OpenForms.OfType<Exes>().Single();
+                            form.Controls["label1"].TextChanged += (l, a) => Said.Enqueue(((Label)l).Text);
+                            shown.Set();
+                        }
+                        foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                         {
                             other.Close();
                         }
                     };
                     timer.Start();
-                    Application.Run(form);
+                    typeof(Exes).Assembly.EntryPoint.Invoke(null, null);
                 }
-                Application.ThreadException -= keep;
                 Exited.Set();
             });
             shown.Wait();
@@ -112,6 +112,7 @@ namespace Tests
     {
         public static readonly string Served = NewFolder();
         public static readonly string Stubs;
+        public static readonly string Trace = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Trace.exe");
 
         static Packages()
         {
@@ -122,6 +123,7 @@ namespace Tests
             }
             Stubs = Path.Combine(root, "stubs");
             Environment.SetEnvironmentVariable("PATH", Stubs + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+            Directory.CreateDirectory(Path.Combine(Served, "hms", "utility"));
             int port = ((IPEndPoint)DownloadServer.Start(Served, 0).LocalEndpoint).Port;
             WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", port);
         }
@@ -137,11 +139,12 @@ namespace Tests
         public static string Zip(string path, params string[] names)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.Delete(path);
             using (ZipArchive zip = ZipFile.Open(path, ZipArchiveMode.Create))
             {
                 foreach (string name in names)
                 {
-                    string source = File.Exists(name) ? name : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Trace.exe");
+                    string source = File.Exists(name) ? name : Trace;
                     zip.CreateEntryFromFile(source, Path.GetFileName(name));
                 }
             }
