@@ -111,7 +111,6 @@ namespace Tests
     static class Packages
     {
         public static readonly string Served = NewFolder();
-        public static readonly string Stubs;
         public static readonly string Trace = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Trace.exe");
 
         static Packages()
@@ -121,8 +120,7 @@ namespace Tests
             {
                 root = Path.GetDirectoryName(root);
             }
-            Stubs = Path.Combine(root, "stubs");
-            Environment.SetEnvironmentVariable("PATH", Stubs + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+            Environment.SetEnvironmentVariable("PATH", Path.Combine(root, "stubs") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
             Directory.CreateDirectory(Path.Combine(Served, "hms", "utility"));
             int port = ((IPEndPoint)DownloadServer.Start(Served, 0).LocalEndpoint).Port;
             WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", port);
@@ -136,7 +134,7 @@ namespace Tests
         }
 
         // Makes a zip holding the trace program under each name, or the files given, at path.
-        public static string Zip(string path, params string[] names)
+        public static void Zip(string path, params string[] names)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.Delete(path);
@@ -148,11 +146,10 @@ namespace Tests
                     zip.CreateEntryFromFile(source, Path.GetFileName(name));
                 }
             }
-            return path;
         }
 
         // Serves a package at the URL path, e.g. "hms/exes/POS Counter.zip".
-        public static string Serve(string urlPath, params string[] names) => Zip(Path.Combine(Served, urlPath), names);
+        public static void Serve(string urlPath, params string[] names) => Zip(Path.Combine(Served, urlPath), names);
 
         // Waits for the trace program to have run as the file; returns true once it has.
         public static bool Ran(string exe) => ExesWindow.Wait(() => File.Exists(exe + ".ran"));
