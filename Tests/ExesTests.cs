@@ -40,8 +40,9 @@ namespace Tests
             }
         }
 
-        // The packages that make a desktop shortcut: downloaded and unpacked, up to the shortcut,
-        // which Mono can't make (no COM): the handler stops there, and its exception is lost.
+        // The packages that make a desktop shortcut: downloaded and unpacked over the files of an
+        // earlier install, up to the shortcut, which Mono can't make (no COM): the handler stops
+        // there, and its exception is lost.
         [Theory]
         [InlineData("button1", "hms/exes/Front Office.zip", "Front Office.exe")]
         [InlineData("button19", "hms/exes/TDirBill1DB_MixDsp.zip", "TDirBill1DB_MixDsp.exe")]
@@ -53,14 +54,16 @@ namespace Tests
         [InlineData("button16", "hms/utility/Execute_Patch.zip", "Execute_Patch.exe")]
         public void PackageIsDownloadedAndUnpackedUpToItsShortcut(string button, string url, string exe)
         {
-            Packages.Serve(url, exe);
+            Packages.Serve(url, exe, "Settings.dll");
             using (ExesWindow window = new ExesWindow())
             {
                 window.ChangeFolder(window.Folder);
+                File.WriteAllText(Path.Combine(window.Folder, "Settings.dll"), "old");
                 window.Click(button);
                 Assert.True(ExesWindow.Wait(() => File.Exists(Path.Combine(window.Folder, exe)) && !window.Call(f => f.Controls["label1"].Visible)));
                 Assert.True(File.Exists(Path.Combine(window.Folder, Path.GetFileName(url))));
                 Assert.Equal("Download Completed Waiting for Unzipping", window.Label);
+                Assert.Equal(File.ReadAllBytes(Packages.Trace), File.ReadAllBytes(Path.Combine(window.Folder, "Settings.dll")));
             }
         }
 
@@ -71,10 +74,11 @@ namespace Tests
         [InlineData("button4", "hms/utility/POSDecryptionTool.zip", "POSDecryptionTool.exe", "POSDecryptionTool: Process started....")]
         public void PackageIsDownloadedUnpackedAndStarted(string button, string url, string exe, string started)
         {
-            Packages.Serve(url, exe);
+            Packages.Serve(url, exe, "Settings.dll");
             using (ExesWindow window = new ExesWindow())
             {
                 window.ChangeFolder(window.Folder);
+                File.WriteAllText(Path.Combine(window.Folder, "Settings.dll"), "old");
                 window.Click(button);
                 Assert.True(window.LabelSays(started), window.Label);
                 Assert.Contains(window.Said, said => said.StartsWith("Downloading http://downloads.example/" + url.Replace(" ", "%20")));

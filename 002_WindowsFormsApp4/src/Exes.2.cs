@@ -361,7 +361,7 @@ namespace WindowsFormsApp4
                 else
 
                 {
-                    ZipFile.ExtractToDirectory(filePath, extractPath);
+                    ExtractToDirectoryOverwrite(filePath, extractPath);
                     Process.Start(exePath);
                     Form _0X0Form = new Form
                     {
@@ -505,7 +505,7 @@ namespace WindowsFormsApp4
                 else
 
                 {
-                    ZipFile.ExtractToDirectory(filePath, extractPath);
+                    ExtractToDirectoryOverwrite(filePath, extractPath);
                     Process.Start(exePath);
                     Form _0X0Form = new Form
                     {

@@ -102,6 +102,29 @@ namespace WindowsFormsApp4
 			}
 		}
 
+		// Unpacks the zip into the folder as ZipFile.ExtractToDirectory does, but replaces the files
+		// that an earlier install left there, where ZipFile.ExtractToDirectory throws.
+		private static void ExtractToDirectoryOverwrite(string sourceArchiveFileName, string destinationDirectoryName)
+		{
+			string folder = Directory.CreateDirectory(destinationDirectoryName).FullName.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+			using (ZipArchive archive = ZipFile.OpenRead(sourceArchiveFileName))
+			{
+				foreach (ZipArchiveEntry entry in archive.Entries)
+				{
+					string path = Path.GetFullPath(Path.Combine(folder, entry.FullName));
+					if (!path.StartsWith(folder, StringComparison.OrdinalIgnoreCase))
+					{
+						throw new IOException("Extracting Zip entry would have resulted in a file outside the specified destination directory.");
+					}
+					Directory.CreateDirectory(Path.GetDirectoryName(path));
+					if (entry.Name.Length > 0)
+					{
+						entry.ExtractToFile(path, true);
+					}
+				}
+			}
+		}
+
 		private void data_push_Click(object sender, EventArgs e)
 		{
 			label1.Font = new Font(label1.Font, FontStyle.Bold);
@@ -312,7 +335,7 @@ namespace WindowsFormsApp4
 				}
 				else
 				{
-					ZipFile.ExtractToDirectory(text2, str);
+					ExtractToDirectoryOverwrite(text2, str);
 					UpdateSharedDrive(fileLocation);
 					Form form2 = new Form
 					{
@@ -524,7 +547,7 @@ namespace WindowsFormsApp4
 				{
 					File.Delete(path);
 				}
-				ZipFile.ExtractToDirectory(path2, directoryName);
+				ExtractToDirectoryOverwrite(path2, directoryName);
 				progressBar1.Visible = false;
 				label1.Visible = false;
 				Process.Start(path);
@@ -645,7 +668,7 @@ namespace WindowsFormsApp4
 				{
 					File.Delete(text);
 				}
-				ZipFile.ExtractToDirectory(text2, str);
+				ExtractToDirectoryOverwrite(text2, str);
 				progressBar1.Visible = false;
 				label1.Visible = false;
 				Process.Start(text);

@@ -56,7 +56,7 @@ namespace WindowsFormsApp4
                     File.Delete(zipPath);
                 }
 
-                ZipFile.ExtractToDirectory(zipPathe, extractPath);
+                ExtractToDirectoryOverwrite(zipPathe, extractPath);
                 progressBar1.Visible = false;
                 label1.Visible = false;
 
@@ -126,7 +126,7 @@ namespace WindowsFormsApp4
                     File.Delete(zipPath);
                 }
 
-                ZipFile.ExtractToDirectory(zipPathe, extractPath);
+                ExtractToDirectoryOverwrite(zipPathe, extractPath);
                 progressBar1.Visible = false;
                 label1.Visible = false;
 
@@ -196,7 +196,7 @@ namespace WindowsFormsApp4
                     File.Delete(zipPath);
                 }
 
-                ZipFile.ExtractToDirectory(zipPathe, extractPath);
+                ExtractToDirectoryOverwrite(zipPathe, extractPath);
                 progressBar1.Visible = false;
                 label1.Visible = false;
 
@@ -265,7 +265,7 @@ namespace WindowsFormsApp4
                     File.Delete(zipPath);
                 }
 
-                ZipFile.ExtractToDirectory(zipPathe, extractPath);
+                ExtractToDirectoryOverwrite(zipPathe, extractPath);
                 progressBar1.Visible = false;
                 label1.Visible = false;
 
@@ -333,7 +333,7 @@ namespace WindowsFormsApp4
                     File.Delete(zipPath);
                 }
 
-                ZipFile.ExtractToDirectory(zipPathe, extractPath);
+                ExtractToDirectoryOverwrite(zipPathe, extractPath);
                 progressBar1.Visible = false;
                 label1.Visible = false;
 
@@ -399,7 +399,7 @@ namespace WindowsFormsApp4
                     File.Delete(zipPath);
                 }
 
-                ZipFile.ExtractToDirectory(zipPathe, extractPath);
+                ExtractToDirectoryOverwrite(zipPathe, extractPath);
                 UpdateSharedDrive(fileLocation);
                 progressBar1.Visible = false;
                 label1.Visible = false;
@@ -458,7 +458,7 @@ namespace WindowsFormsApp4
                     File.Delete(zipPath);
                 }
 
-                ZipFile.ExtractToDirectory(zipPathe, extractPath);
+                ExtractToDirectoryOverwrite(zipPathe, extractPath);
                 progressBar1.Visible = false;
                 label1.Visible = false;
 
@@ -525,7 +525,7 @@ namespace WindowsFormsApp4
                     File.Delete(zipPath);
                 }
 
-                ZipFile.ExtractToDirectory(zipPathe, extractPath);
+                ExtractToDirectoryOverwrite(zipPathe, extractPath);
                 progressBar1.Visible = false;
                 label1.Visible = false;
 
@@ -586,7 +586,7 @@ namespace WindowsFormsApp4
                     File.Delete(zipPath);
                 }
 
-                ZipFile.ExtractToDirectory(zipPathe, extractPath);
+                ExtractToDirectoryOverwrite(zipPathe, extractPath);
                 progressBar1.Visible = false;
                 label1.Visible = false;
 
@@ -647,7 +647,7 @@ namespace WindowsFormsApp4
                     File.Delete(zipPath);
                 }
 
-                ZipFile.ExtractToDirectory(zipPathe, extractPath);
+                ExtractToDirectoryOverwrite(zipPathe, extractPath);
                 progressBar1.Visible = false;
                 label1.Visible = false;
 
@@ -709,7 +709,7 @@ namespace WindowsFormsApp4
                     File.Delete(zipPath);
                 }
 
-                ZipFile.ExtractToDirectory(zipPathe, extractPath);
+                ExtractToDirectoryOverwrite(zipPathe, extractPath);
                 progressBar1.Visible = false;
                 label1.Visible = false;
 
@@ -779,7 +779,7 @@ namespace WindowsFormsApp4
                     File.Delete(zipPath);
                 }
 
-                ZipFile.ExtractToDirectory(zipPathe, extractPath);
+                ExtractToDirectoryOverwrite(zipPathe, extractPath);
                 progressBar1.Visible = false;
                 label1.Visible = false;
 
