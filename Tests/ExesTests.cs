@@ -177,7 +177,7 @@ namespace Tests
                 Packages.Serve("hms/utility/dopdf.zip", "dopdf.exe");
                 Directory.CreateDirectory(Path.Combine(window.Folder, "dopdf.zip"));
                 window.Click("button20");
-                Assert.True(window.LabelSays("Downloaded ZIP file not found."), window.Label);
+                Assert.True(ExesWindow.Wait(() => window.Label.StartsWith("Download failed: ")), window.Label);
             }
         }
 

@@ -418,7 +418,7 @@ namespace WindowsFormsApp4
 			label1.Visible = true;
 			label1.Font = new Font(label1.Font, FontStyle.Bold);
 			label1.Font = new Font(label1.Font.FontFamily, 12f, label1.Font.Style);
-			if (File.Exists(path))
+			if (e.Error == null && File.Exists(path))
 			{
 				KillAllProcesses("MySQLDataBridge");
 				progressBar1.Visible = false;
@@ -443,7 +443,7 @@ namespace WindowsFormsApp4
 				label1.Font = new Font(label1.Font.FontFamily, 12f, label1.Font.Style);
 				return;
 			}
-			label1.Text = "Downloaded file not found.";
+			label1.Text = e.Error == null ? "Downloaded file not found." : "Download failed: " + e.Error.Message;
 			label1.Visible = true;
 			label1.Font = new Font(label1.Font, FontStyle.Bold);
 			label1.Font = new Font(label1.Font.FontFamily, 12f, label1.Font.Style);
@@ -540,7 +540,7 @@ namespace WindowsFormsApp4
 			label1.Visible = true;
 			label1.Font = new Font(label1.Font, FontStyle.Bold);
 			label1.Font = new Font(label1.Font.FontFamily, 12f, label1.Font.Style);
-			if (File.Exists(path2))
+			if (e.Error == null && File.Exists(path2))
 			{
 				KillAllProcesses("MySQLDataBridge");
 				if (File.Exists(path))
@@ -565,7 +565,7 @@ namespace WindowsFormsApp4
 				label1.Font = new Font(label1.Font.FontFamily, 12f, label1.Font.Style);
 				return;
 			}
-			label1.Text = "Downloaded ZIP file not found.";
+			label1.Text = e.Error == null ? "Downloaded ZIP file not found." : "Download failed: " + e.Error.Message;
 			label1.Visible = true;
 			label1.Font = new Font(label1.Font, FontStyle.Bold);
 			label1.Font = new Font(label1.Font.FontFamily, 12f, label1.Font.Style);
@@ -661,7 +661,7 @@ namespace WindowsFormsApp4
 			label1.Visible = true;
 			label1.Font = new Font(label1.Font, FontStyle.Bold);
 			label1.Font = new Font(label1.Font.FontFamily, 12f, label1.Font.Style);
-			if (File.Exists(text2))
+			if (e.Error == null && File.Exists(text2))
 			{
 				KillAllProcesses("POSDecryptionTool");
 				if (File.Exists(text))
@@ -687,7 +687,7 @@ namespace WindowsFormsApp4
 			}
 			else
 			{
-				label1.Text = "Downloaded ZIP file not found.";
+				label1.Text = e.Error == null ? "Downloaded ZIP file not found." : "Download failed: " + e.Error.Message;
 				label1.Visible = true;
 				label1.Font = new Font(label1.Font, FontStyle.Bold);
 				label1.Font = new Font(label1.Font.FontFamily, 12f, label1.Font.Style);

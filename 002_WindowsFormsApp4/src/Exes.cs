@@ -46,7 +46,7 @@ namespace WindowsFormsApp4
             label1.Font = new Font(label1.Font, FontStyle.Bold);
             label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
 
-            if (File.Exists(zipPathe))
+            if (e.Error == null && File.Exists(zipPathe))
             {
 
                 KillAllProcesses("Front Office");
@@ -88,7 +88,7 @@ namespace WindowsFormsApp4
             }
             else
             {
-                label1.Text = "Downloaded ZIP file not found.";
+                label1.Text = e.Error == null ? "Downloaded ZIP file not found." : "Download failed: " + e.Error.Message;
                 label1.Visible = true;
                 label1.Font = new Font(label1.Font, FontStyle.Bold);
                 label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
@@ -116,7 +116,7 @@ namespace WindowsFormsApp4
             label1.Font = new Font(label1.Font, FontStyle.Bold);
             label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
 
-            if (File.Exists(zipPathe))
+            if (e.Error == null && File.Exists(zipPathe))
             {
 
                 KillAllProcesses("TDirBill1DB_MixDsp");
@@ -158,7 +158,7 @@ namespace WindowsFormsApp4
             }
             else
             {
-                label1.Text = "Downloaded ZIP file not found.";
+                label1.Text = e.Error == null ? "Downloaded ZIP file not found." : "Download failed: " + e.Error.Message;
                 label1.Visible = true;
                 label1.Font = new Font(label1.Font, FontStyle.Bold);
                 label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
@@ -186,7 +186,7 @@ namespace WindowsFormsApp4
             label1.Font = new Font(label1.Font, FontStyle.Bold);
             label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
 
-            if (File.Exists(zipPathe))
+            if (e.Error == null && File.Exists(zipPathe))
             {
 
                 KillAllProcesses("Combined_Touch_POS");
@@ -228,7 +228,7 @@ namespace WindowsFormsApp4
             }
             else
             {
-                label1.Text = "Downloaded ZIP file not found.";
+                label1.Text = e.Error == null ? "Downloaded ZIP file not found." : "Download failed: " + e.Error.Message;
                 label1.Visible = true;
                 label1.Font = new Font(label1.Font, FontStyle.Bold);
                 label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
@@ -256,7 +256,7 @@ namespace WindowsFormsApp4
             label1.Font = new Font(label1.Font, FontStyle.Bold);
             label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
 
-            if (File.Exists(zipPathe))
+            if (e.Error == null && File.Exists(zipPathe))
             {
                 KillAllProcesses("MIS Combined_Touch_POS");
 
@@ -296,7 +296,7 @@ namespace WindowsFormsApp4
             }
             else
             {
-                label1.Text = "Downloaded ZIP file not found.";
+                label1.Text = e.Error == null ? "Downloaded ZIP file not found." : "Download failed: " + e.Error.Message;
                 label1.Visible = true;
                 label1.Font = new Font(label1.Font, FontStyle.Bold);
                 label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
@@ -324,7 +324,7 @@ namespace WindowsFormsApp4
             label1.Font = new Font(label1.Font, FontStyle.Bold);
             label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
 
-            if (File.Exists(zipPathe))
+            if (e.Error == null && File.Exists(zipPathe))
             {
                 KillAllProcesses("NewBackup");
 
@@ -364,7 +364,12 @@ namespace WindowsFormsApp4
             }
             else
             {
-                label1.Text = "Downloaded ZIP file not found.";
+                // A failed download can leave part of the zip, which the next click would unpack.
+                if (File.Exists(zipPathe))
+                {
+                    File.Delete(zipPathe);
+                }
+                label1.Text = e.Error == null ? "Downloaded ZIP file not found." : "Download failed: " + e.Error.Message;
                 label1.Visible = true;
                 label1.Font = new Font(label1.Font, FontStyle.Bold);
                 label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
@@ -392,7 +397,7 @@ namespace WindowsFormsApp4
             label1.Font = new Font(label1.Font, FontStyle.Bold);
             label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
 
-            if (File.Exists(zipPathe))
+            if (e.Error == null && File.Exists(zipPathe))
             {
                 if (File.Exists(zipPath))
                 {
@@ -421,7 +426,12 @@ namespace WindowsFormsApp4
             }
             else
             {
-                label1.Text = "Downloaded ZIP file not found.";
+                // A failed download can leave part of the zip, which the next click would unpack.
+                if (File.Exists(zipPathe))
+                {
+                    File.Delete(zipPathe);
+                }
+                label1.Text = e.Error == null ? "Downloaded ZIP file not found." : "Download failed: " + e.Error.Message;
                 label1.Visible = true;
                 label1.Font = new Font(label1.Font, FontStyle.Bold);
                 label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
@@ -449,7 +459,7 @@ namespace WindowsFormsApp4
             label1.Font = new Font(label1.Font, FontStyle.Bold);
             label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
 
-            if (File.Exists(zipPathe))
+            if (e.Error == null && File.Exists(zipPathe))
             {
                 KillAllProcesses("Execute_Patch");
 
@@ -489,7 +499,12 @@ namespace WindowsFormsApp4
             }
             else
             {
-                label1.Text = "Downloaded ZIP file not found.";
+                // A failed download can leave part of the zip, which the next click would unpack.
+                if (File.Exists(zipPathe))
+                {
+                    File.Delete(zipPathe);
+                }
+                label1.Text = e.Error == null ? "Downloaded ZIP file not found." : "Download failed: " + e.Error.Message;
                 label1.Visible = true;
                 label1.Font = new Font(label1.Font, FontStyle.Bold);
                 label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
@@ -517,7 +532,7 @@ namespace WindowsFormsApp4
             label1.Font = new Font(label1.Font, FontStyle.Bold);
             label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
 
-            if (File.Exists(zipPathe))
+            if (e.Error == null && File.Exists(zipPathe))
             {
                 KillAllProcesses("ONLINEDATATRAN");
                 if (File.Exists(zipPath))
@@ -550,7 +565,7 @@ namespace WindowsFormsApp4
             }
             else
             {
-                label1.Text = "Downloaded ZIP file not found.";
+                label1.Text = e.Error == null ? "Downloaded ZIP file not found." : "Download failed: " + e.Error.Message;
                 label1.Visible = true;
                 label1.Font = new Font(label1.Font, FontStyle.Bold);
                 label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
@@ -578,7 +593,7 @@ namespace WindowsFormsApp4
             label1.Font = new Font(label1.Font, FontStyle.Bold);
             label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
 
-            if (File.Exists(zipPathe))
+            if (e.Error == null && File.Exists(zipPathe))
             {
                 KillAllProcesses("Online Data Delete");
                 if (File.Exists(zipPath))
@@ -611,7 +626,7 @@ namespace WindowsFormsApp4
             }
             else
             {
-                label1.Text = "Downloaded ZIP file not found.";
+                label1.Text = e.Error == null ? "Downloaded ZIP file not found." : "Download failed: " + e.Error.Message;
                 label1.Visible = true;
                 label1.Font = new Font(label1.Font, FontStyle.Bold);
                 label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
@@ -639,7 +654,7 @@ namespace WindowsFormsApp4
             label1.Font = new Font(label1.Font, FontStyle.Bold);
             label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
 
-            if (File.Exists(zipPathe))
+            if (e.Error == null && File.Exists(zipPathe))
             {
 
                 if (File.Exists(zipPath))
@@ -672,7 +687,7 @@ namespace WindowsFormsApp4
             }
             else
             {
-                label1.Text = "Downloaded ZIP file not found.";
+                label1.Text = e.Error == null ? "Downloaded ZIP file not found." : "Download failed: " + e.Error.Message;
                 label1.Visible = true;
                 label1.Font = new Font(label1.Font, FontStyle.Bold);
                 label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
@@ -700,7 +715,7 @@ namespace WindowsFormsApp4
             label1.Font = new Font(label1.Font, FontStyle.Bold);
             label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
 
-            if (File.Exists(zipPathe))
+            if (e.Error == null && File.Exists(zipPathe))
             {
 
                 KillAllProcesses("POS Counter");
@@ -742,7 +757,7 @@ namespace WindowsFormsApp4
             }
             else
             {
-                label1.Text = "Downloaded ZIP file not found.";
+                label1.Text = e.Error == null ? "Downloaded ZIP file not found." : "Download failed: " + e.Error.Message;
                 label1.Visible = true;
                 label1.Font = new Font(label1.Font, FontStyle.Bold);
                 label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
@@ -770,7 +785,7 @@ namespace WindowsFormsApp4
             label1.Font = new Font(label1.Font, FontStyle.Bold);
             label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
 
-            if (File.Exists(zipPathe))
+            if (e.Error == null && File.Exists(zipPathe))
             {
                 KillAllProcesses("MIS Counter POS");
 
@@ -810,7 +825,7 @@ namespace WindowsFormsApp4
             }
             else
             {
-                label1.Text = "Downloaded ZIP file not found.";
+                label1.Text = e.Error == null ? "Downloaded ZIP file not found." : "Download failed: " + e.Error.Message;
                 label1.Visible = true;
                 label1.Font = new Font(label1.Font, FontStyle.Bold);
                 label1.Font = new Font(label1.Font.FontFamily, 12, label1.Font.Style);
