@@ -295,6 +295,7 @@ namespace WindowsFormsApp4
 			process.Start();
 			string text = process.StandardOutput.ReadToEnd();
 			process.WaitForExit();
+			process.Dispose();
 			Form form = new Form
 			{
 				Size = new Size(0, 0)
