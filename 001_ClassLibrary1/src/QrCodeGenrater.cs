@@ -27,13 +27,13 @@ namespace ClassLibrary1
 
 
             // Construct the UPI URI with UPI ID, merchant name, transaction note and amount
-            string upiUri = $"upi://pay?pa={upiId}&pn={merchantName}&mc=&tid=&tr={Guid.NewGuid()}&tn={transactionNote}&am={amount}&cu=INR";
+            string upiUri = $"upi://pay?pa={upiId}&pn={Uri.EscapeDataString(merchantName)}&mc=&tid=&tr={Guid.NewGuid()}&tn={Uri.EscapeDataString(transactionNote ?? "")}&am={amount.ToString(CultureInfo.InvariantCulture)}&cu=INR";
 
 
             // Generate QR code
             QRCodeGenerator qrGenerator = new QRCodeGenerator();
-            // The URI is encoded as built, without escaping, so an '&' or '=' in the name or note
-            // changes how the query is split.
+            // The name and note are escaped in the URI, so an '&' or '=' in them stays part of
+            // their value.
             QRCodeData qrCodeData = qrGenerator.CreateQrCode(upiUri, QRCodeGenerator.ECCLevel.Q);
             QRCode qrCode = new QRCode(qrCodeData);
             // Every label below is drawn onto this image itself, over the quiet zone, so no canvas

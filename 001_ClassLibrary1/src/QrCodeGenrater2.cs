@@ -27,7 +27,7 @@ namespace ClassLibrary1
        
 
             // Construct the UPI URI with UPI ID and merchant name
-            string upiUri = $"upi://pay?pa={upiId}&pn={merchantName}&mc=&tid=&tr={Guid.NewGuid()}";
+            string upiUri = $"upi://pay?pa={upiId}&pn={Uri.EscapeDataString(merchantName)}&mc=&tid=&tr={Guid.NewGuid()}";
 
 
             // Generate QR code

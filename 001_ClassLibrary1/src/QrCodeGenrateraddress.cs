@@ -21,7 +21,7 @@ namespace ClassLibrary1
         public static Image GenerateGoogleMapsQRCode(string address, string logoImagePath = null)
         {
             // Construct the Google Maps URL with the provided address
-            string googleMapsUrl = "https://www.google.com/maps/search/?api=1&query=" + address;
+            string googleMapsUrl = "https://www.google.com/maps/search/?api=1&query=" + Uri.EscapeDataString(address);
             // The URL above is built before this recasing, so the encoded query keeps the original
             // case; only the printed text changes.
             address = ToSentenceCase(address);
@@ -29,8 +29,7 @@ namespace ClassLibrary1
 
             // Generate QR code
             QRCodeGenerator qrGenerator = new QRCodeGenerator();
-            // The address is appended without URL encoding, so spaces, '&' or '#' are passed
-            // through unchanged into the payload.
+            // The address is URL-encoded above, so spaces, '&' or '#' stay part of the query.
             QRCodeData qrCodeData = qrGenerator.CreateQrCode(googleMapsUrl, QRCodeGenerator.ECCLevel.Q);
             QRCode qrCode = new QRCode(qrCodeData);
             Bitmap qrCodeImage = qrCode.GetGraphic(20);
