@@ -28,13 +28,15 @@ namespace ClassLibrary1
             // Draw logo image on the QR code
             if (!string.IsNullOrEmpty(logoImagePath) && File.Exists(logoImagePath))
             {
-                Bitmap logo = new Bitmap(logoImagePath);
+                Bitmap loaded = new Bitmap(logoImagePath);
                 // The logo is one fifth of the image width, e.g. 580 pixels wide gives a 116 pixel
                 // logo; a larger logo can hide more modules than Q correction recovers.
                 int logoSize = qrCodeImage.Width / 5; // Set logo size as a fraction of QR code width
-                logo = ResizeImage(logo, new Size(logoSize, logoSize));
+                Bitmap resized = ResizeImage(loaded, new Size(logoSize, logoSize));
+                loaded.Dispose();
                 // circular mask 
-                logo = ApplyCircularMask(logo, 15);
+                Bitmap logo = ApplyCircularMask(resized, 15);
+                resized.Dispose();
 
                 using (Graphics graph = Graphics.FromImage(qrCodeImage))
                 {
@@ -44,6 +46,7 @@ namespace ClassLibrary1
                     int logoY = (qrCodeImage.Height - logo.Height) / 2;
                     graph.DrawImage(logo, logoX, logoY);
                 }
+                logo.Dispose();
             }
 
             return qrCodeImage;

@@ -89,11 +89,13 @@ namespace ClassLibrary1
             if (!string.IsNullOrEmpty(logoImagePath) && File.Exists(logoImagePath))
             {
                 // Drawn after the labels so that the logo is always on top.
-                Bitmap logo = new Bitmap(logoImagePath);
+                Bitmap loaded = new Bitmap(logoImagePath);
                 int logoSize = qrCodeImage.Width / 5; // Set logo size as a fraction of QR code width
-                logo = ResizeImage(logo, new Size(logoSize, logoSize)); // Resize logo image
+                Bitmap resized = ResizeImage(loaded, new Size(logoSize, logoSize)); // Resize logo image
+                loaded.Dispose();
                                                                         // Apply circular mask to logo image
-                logo = ApplyCircularMask(logo, 15);
+                Bitmap logo = ApplyCircularMask(resized, 15);
+                resized.Dispose();
                 // Draw logo image onto QR code image
                 using (Graphics graph = Graphics.FromImage(qrCodeImage))
                 {
@@ -101,6 +103,7 @@ namespace ClassLibrary1
                     int logoY = (qrCodeImage.Height - logo.Height) / 2;
                     graph.DrawImage(logo, logoX, logoY);
                 }
+                logo.Dispose();
             }
 
 

@@ -39,11 +39,13 @@ namespace ClassLibrary1
             {
                 // Here the logo is drawn before the address text, so text near the centre could
                 // cover it.
-                Bitmap logo = new Bitmap(logoImagePath);
+                Bitmap loaded = new Bitmap(logoImagePath);
                 int logoSize = qrCodeImage.Width / 5; // Set logo size as a fraction of QR code width
-                logo = ResizeImage(logo, new Size(logoSize, logoSize)); // Resize logo image
+                Bitmap resized = ResizeImage(loaded, new Size(logoSize, logoSize)); // Resize logo image
+                loaded.Dispose();
                 // Apply circular mask to logo image
-                logo = ApplyCircularMask(logo, 25);
+                Bitmap logo = ApplyCircularMask(resized, 25);
+                resized.Dispose();
                 // Draw logo image onto QR code image
 
                 using (Graphics graph = Graphics.FromImage(qrCodeImage))
@@ -52,16 +54,17 @@ namespace ClassLibrary1
                     int logoY = (qrCodeImage.Height - logo.Height) / 2;
                     graph.DrawImage(logo, logoX, logoY);
                 }
+                logo.Dispose();
 
             }
             // Draw address below the QR code image
             string[] addressLines = (address).Split('\n');
 
             // The address is printed after the logo, on the same image.
+            // Pixel units make font.Height a pixel count, and the layout below relies on that.
+            using (Font font = new Font("Arial",15, FontStyle.Regular, GraphicsUnit.Pixel))
             using (Graphics graph = Graphics.FromImage(qrCodeImage))
             {
-                // Pixel units make font.Height a pixel count, and the layout below relies on that.
-                Font font = new Font("Arial",15, FontStyle.Regular, GraphicsUnit.Pixel);
                 Brush brush = Brushes.Black;
                 // The top line is placed so that the whole block ends 10 pixels above the bottom;
                 // three lines at about 17 pixels each start about 61 pixels from the bottom.
